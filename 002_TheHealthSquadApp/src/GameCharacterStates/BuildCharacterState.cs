@@ -1,0 +1,88 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input.Touch;
+using TheHealthSquadApp;
+using TheHealthSquadApp.GameCharacters;
+using TheHealthSquadApp.GameZuug;
+using TheHealthSquadApp.Helpers;
+using TheHealthSquadApp.ScreenManagement;
+
+namespace TheHealthSquadApp.GameCharacterStates
+{
+    /// <summary>
+    /// State used while repairing: the build is committed once the special-ability touch has
+    /// stopped moving for more than maxTimeOut, and abandoned once maxBuildTime has passed in
+    /// total.
+    /// </summary>
+    class BuildCharacterState : CharacterState
+    {
+        // Constants for controlling the build timing
+        private const float maxTimeOut = 1f;
+        private const float maxBuildTime = 4f; // four secs
+        Vector2 lastBuildTouch;
+        float buildTouchTimeOut;
+        float totalBuildTime;
+
+        public BuildCharacterState(Character character)
+            : base(character)
+        {
+            StateAnimation = character.BuildAnimation;
+            Self = CharacterStatesEnum.BuildCharacterState;
+            lastBuildTouch = Vector2.Zero;
+            buildTouchTimeOut = 0.0f;
+            totalBuildTime = 0f;
+        }
+
+        protected override void Run(float elapsed)
+        {
+        }
+
+        protected override void Climb(float elapsed)
+        {
+        }
+
+        /// <summary>
+        /// This assumes gameObject is a Tally with at least one entry in Materials.
+        /// </summary>
+        protected override void Build(float elapsed)
+        {
+            Tally tally = gameObject as Tally;
+            totalBuildTime += elapsed;
+
+            // A touch that has moved resets the idle timer. A held touch that has not moved, or no
+            // touch at all, lets the timer grow, so lifting the finger for more than one second
+            // also commits.
+            if (tally.PlayerInput.SpecialAbility.HasValue &&
+                tally.PlayerInput.SpecialAbility.Value != lastBuildTouch)
+            {
+                buildTouchTimeOut = 0f;
+                lastBuildTouch = tally.PlayerInput.SpecialAbility.Value;
+            }
+            else
+            {
+                buildTouchTimeOut += elapsed;
+            }
+
+            if (buildTouchTimeOut > maxTimeOut)
+            {
+                // call build
+                tally.StateManager.RemoveState((int)Self);
+                tally.Materials[0].StateManager.RemoveState(
+                    (int)CharacterMaterialStatusEnum.RepairingCMSE);
+                tally.Materials[0].StateManager.AddState((int)
+                    CharacterMaterialStatusEnum.BuildingCMSE);
+            }
+            // This check runs even when the one above has already fired in the same frame; the
+            // material is then switched to building and also removed from the list.
+            if (totalBuildTime > maxBuildTime)
+            {
+                // delete current state
+                tally.StateManager.RemoveState((int)Self);
+                tally.Materials[0].StateManager.RemoveState(
+                    (int)CharacterMaterialStatusEnum.RepairingCMSE);
+                tally.Materials.RemoveAt(0);
+            }
+        }
+
+    }
+}
