@@ -22,5 +22,6 @@ namespace Data
         material,
         injury,
         enemystop,
+        trigger,
     }
 }
