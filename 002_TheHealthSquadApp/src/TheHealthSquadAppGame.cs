@@ -3,7 +3,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -53,7 +52,7 @@ namespace TheHealthSquadApp
         /// <summary>
         /// This is called when the game should exit.
         /// </summary>
-        protected override void OnExiting(Object sender, EventArgs args)
+        protected override void OnExiting(Object sender, ExitingEventArgs args)
         {
             // Saves the open screens before the base exit handling runs.
             screenManager.SerializeState();

@@ -1,8 +1,8 @@
 using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using TheHealthSquadApp.GameZuug;
 using TheHealthSquadApp.GameCharacters;
+using TheHealthSquadApp.GameItems;
 using TheHealthSquadApp.Helpers;
 
 namespace TheHealthSquadApp.GameCharacterStates
@@ -69,8 +69,8 @@ namespace TheHealthSquadApp.GameCharacterStates
                     red.Oxygen.Velocity = ShotPower * 2; 
                     red.Oxygen.Position = red.Position;
                     red.Oxygen.ResetTimeOut();
-                    red.Oxygen.StateManager.RemoveState((int)OxygenStatesEnum.BindOxygenState);
-                    red.StateManager.RemoveState((int)CharacterStatesEnum.IdleCharacterState);
+                    red.Oxygen.StateManager.RemoveState((int)ItemStatesEnum.NullItemState);
+                    red.StateManager.RemoveState((int)Self);
                     // Clearing Oxygen means a fired bubble is launched only once, even though this
                     // state may keep running.
                     red.Oxygen = null;

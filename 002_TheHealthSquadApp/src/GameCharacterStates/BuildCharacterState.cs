@@ -3,7 +3,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using TheHealthSquadApp;
 using TheHealthSquadApp.GameCharacters;
-using TheHealthSquadApp.GameZuug;
+using TheHealthSquadApp.GameTileStates;
 using TheHealthSquadApp.Helpers;
 using TheHealthSquadApp.ScreenManagement;
 
@@ -68,9 +68,9 @@ namespace TheHealthSquadApp.GameCharacterStates
                 // call build
                 tally.StateManager.RemoveState((int)Self);
                 tally.Materials[0].StateManager.RemoveState(
-                    (int)CharacterMaterialStatusEnum.RepairingCMSE);
+                    (int)TileStatesEnum.BuildTileState);
                 tally.Materials[0].StateManager.AddState((int)
-                    CharacterMaterialStatusEnum.BuildingCMSE);
+                    TileStatesEnum.IdleTileState);
             }
             // This check runs even when the one above has already fired in the same frame; the
             // material is then switched to building and also removed from the list.
@@ -79,7 +79,7 @@ namespace TheHealthSquadApp.GameCharacterStates
                 // delete current state
                 tally.StateManager.RemoveState((int)Self);
                 tally.Materials[0].StateManager.RemoveState(
-                    (int)CharacterMaterialStatusEnum.RepairingCMSE);
+                    (int)TileStatesEnum.BuildTileState);
                 tally.Materials.RemoveAt(0);
             }
         }

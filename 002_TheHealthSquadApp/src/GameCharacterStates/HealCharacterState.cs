@@ -42,9 +42,9 @@ namespace TheHealthSquadApp.GameCharacterStates
             Tally tally = gameObject as Tally;
             healTime += elapsed;
 
-            // Once healing runs past two seconds, the counter gains one and the wound is moved to
-            // the null state.
-            if (healTime > maxHealTime || healingFinnished == true)
+            // Once healing runs past two seconds, the counter gains one, only once a wound, and the
+            // wound is moved to the null state.
+            if (healTime > maxHealTime && !healingFinnished)
             {
                 tally.CollectiblesCounter += 1;
                 tally.HealingWound.StateManager.AddState((int)GameItems.ItemStatesEnum.NullItemState);

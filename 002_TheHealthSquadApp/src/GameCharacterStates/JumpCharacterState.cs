@@ -47,14 +47,14 @@ namespace TheHealthSquadApp.GameCharacterStates
                 else
                 {
                     jumpTime = 0.0f;
-                    character.StateManager.RemoveState(CharacterStatesEnum.JumpCharacterState);
+                    character.StateManager.RemoveState((int)CharacterStatesEnum.JumpCharacterState);
                     velocityY = 30; // so character can fall down
                 }
                 if (character.Velocity.Y == 0)
                 {
                     if ((jumpTime - elapsed) > 0)
                     {
-                        character.StateManager.RemoveState(CharacterStatesEnum.JumpCharacterState);
+                        character.StateManager.RemoveState((int)CharacterStatesEnum.JumpCharacterState);
                         velocityY = 30; // so character can fall down
                     }
                 }

@@ -105,7 +105,7 @@ namespace TheHealthSquadApp.GameCharacters
         private void HandleSolidCollision(Character character, Vector2 collision, float elapsed)
         {
             //Vector with the round velocity
-            Vector2 velocity = (character.Velocity * elapsed).Round();
+            Vector2 velocity = Vector2Extensions.Round(character.Velocity * elapsed);
 
             //Get the distance to the x and y wall
             float distXWall = (velocity.X == 0) ? 61 : -collision.X / velocity.X;
@@ -141,7 +141,7 @@ namespace TheHealthSquadApp.GameCharacters
         private void HandlePlatformCollision(Character character, Vector2 collision, float elapsed)
         {
             //Vector with the round velocity
-            Vector2 velocity = (character.Velocity * elapsed).Round();
+            Vector2 velocity = Vector2Extensions.Round(character.Velocity * elapsed);
 
             //Get the distance to the x and y wall
             float distXWall = (velocity.X == 0) ? 61 : -collision.X / velocity.X;
@@ -213,7 +213,7 @@ namespace TheHealthSquadApp.GameCharacters
                 character.Trigger = tile;
 
                 //Handle the trigger
-                tile.StateManager.AddState((int)TriggerTileStatesEnum.TriggerTileState);
+                tile.StateManager.AddState((int)TileStatesEnum.TriggerTileState);
             }
 
             // Keeps ShowTime at 0 while the character stays in the trigger. Since an idle trigger
@@ -302,7 +302,7 @@ namespace TheHealthSquadApp.GameCharacters
 
 
             //Round it
-            character.Position = character.Position.Round();
+            character.Position = Vector2Extensions.Round(character.Position);
 
 
 
@@ -356,7 +356,7 @@ namespace TheHealthSquadApp.GameCharacters
 
             //Character is falling if velocity in Y direction is not zero
             if (Math.Abs(character.PreviousVelocity.Y) > 0)
-                character.StateManager.AddState((int)CharacterStatesEnum.JumpCharacterState);
+                character.StateManager.AddState((int)CharacterStatesEnum.FallCharacterState);
 
             //Set velocity to clamped velocity
             Vector2 velocity = character.Velocity;
@@ -385,7 +385,7 @@ namespace TheHealthSquadApp.GameCharacters
             Character character = this.gameObject as Character;
 
             //Character is aiming if the user is aiming with red
-            if (character is Red && character.PlayerInput.SpecialAbility != null && (character as Red).Oxygen == null)
+            if (character is Red && character.PlayerInput.SpecialAbility != null && (character as Red).Oxygen != null)
                 character.StateManager.AddState((int)CharacterStatesEnum.AimCharacterState);
         }
 
@@ -422,12 +422,12 @@ namespace TheHealthSquadApp.GameCharacters
                     if (beforeHeal > maxBeforeHeal)
                     {
                         character.StateManager.AddState((int)CharacterStatesEnum.HealCharacterState);
-                        character.HealingWound.StateManager.AddState((int)WoundStatesEnum.WoundHealWoundState);
+                        character.HealingWound.StateManager.AddState((int)ItemStatesEnum.HealItemState);
                     }
                     else
                     {
                         character.StateManager.RemoveState((int)CharacterStatesEnum.HealCharacterState);
-                        character.HealingWound.StateManager.RemoveState((int)WoundStatesEnum.WoundHealWoundState);
+                        character.HealingWound.StateManager.RemoveState((int)ItemStatesEnum.HealItemState);
                         // Clearing the wound here makes the next frame reset beforeHeal, unless
                         // the item collision sets it again.
                         character.HealingWound = null;
@@ -468,8 +468,8 @@ namespace TheHealthSquadApp.GameCharacters
                  character.StateManager.AddState((int)CharacterStatesEnum.BuildCharacterState);
                  // Always uses the first collected material. Nothing shown removes it from the
                  // list.
-                 tally.Materials[0].StateManager.RemoveState((int)MaterialStatesEnum.MaterialPickupMaterialState);
-                 tally.Materials[0].StateManager.AddState((int)MaterialStatesEnum.MaterialBuildMaterialState);
+                 tally.Materials[0].StateManager.RemoveState((int)TileStatesEnum.NullTileState);
+                 tally.Materials[0].StateManager.AddState((int)TileStatesEnum.BuildTileState);
 
                 //Determine where the tally built the bridge
                 Vector2 location = character.PlayerInput.SpecialAbility.Value + character.PlayerInput.GameworldOffset;

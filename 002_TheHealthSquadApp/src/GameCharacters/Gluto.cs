@@ -1,11 +1,9 @@
-using M.Effects.Particles.Modifiers;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
-using TheHealthSquadApp.Factories;
 using TheHealthSquadApp.GameCharacterStates;
 using TheHealthSquadApp.GameTiles;
 using TheHealthSquadApp.StateManagement;

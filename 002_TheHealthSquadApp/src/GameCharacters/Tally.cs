@@ -110,10 +110,10 @@ namespace TheHealthSquadApp.GameCharacters
                     Materials.Add(tile as Material);
 
                     //Pick it up (see MaterialState in GameTileStates)
-                    tile.StateManager.AddState((int)MaterialStatesEnum.MaterialPickupMaterialState);
+                    tile.StateManager.AddState((int)TileStatesEnum.NullTileState);
 
                     //Remove the idle state
-                    tile.StateManager.RemoveState((int)MaterialStatesEnum.MaterialIdleMaterialState);
+                    tile.StateManager.RemoveState((int)TileStatesEnum.CollectibleTileState);
                 }
             }
             // The shared solid, ladder and trigger collisions are handled in CharacterState, not
@@ -147,7 +147,7 @@ namespace TheHealthSquadApp.GameCharacters
                         this.StateManager.AddState((int)CharacterStatesEnum.HealCharacterState);
 
                         //Start healing the item
-                        item.StateManager.AddState((int)WoundStatesEnum.WoundHealWoundState);
+                        item.StateManager.AddState((int)ItemStatesEnum.HealItemState);
                     }
                 }
             }

@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 
 
-using TheHealthSquadApp.GameBackgrounds;
 using TheHealthSquadApp.GameCharacters;
 using TheHealthSquadApp.GameAnimation;
 using TheHealthSquadApp.Helpers;

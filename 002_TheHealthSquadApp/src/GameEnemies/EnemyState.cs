@@ -46,7 +46,7 @@ namespace TheHealthSquadApp.GameEnemies
         private void HandleSolidCollision(Enemy enemy, Vector2 collision, float elapsed)
         {
             // Resolve the collision along the shallow axis.
-            Vector2 vel = (enemy.Velocity * elapsed).Round();
+            Vector2 vel = Vector2Extensions.Round(enemy.Velocity * elapsed);
             // 61 stands in for "never" when there is no movement on that axis, so the other axis
             // wins the comparison.
             float timeX = (vel.X == 0.0f) ? 61.0f : -collision.X / vel.X;
@@ -76,7 +76,7 @@ namespace TheHealthSquadApp.GameEnemies
         private void HandlePlatformCollision(Enemy enemy, Vector2 collision, float elapsed)
         {
             // Resolve the collision along the shallow axis.
-            Vector2 vel = (enemy.Velocity * elapsed).Round();
+            Vector2 vel = Vector2Extensions.Round(enemy.Velocity * elapsed);
             float timeX = (vel.X == 0.0f) ? 61.0f : -collision.X / vel.X;
             float timeY = (vel.Y == 0.0f) ? 61.0f : -collision.Y / vel.Y;
 
@@ -142,7 +142,7 @@ namespace TheHealthSquadApp.GameEnemies
             // The position is rounded every frame, so a per-frame movement under half a pixel can
             // be lost entirely.
             enemy.Position += enemy.Velocity * elapsed;
-            enemy.Position = enemy.Position.Round();
+            enemy.Position = Vector2Extensions.Round(enemy.Position);
         }
 
         /// <summary>

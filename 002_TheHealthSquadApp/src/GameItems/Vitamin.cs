@@ -1,4 +1,3 @@
-using M.Effects.Particles.Modifiers;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;

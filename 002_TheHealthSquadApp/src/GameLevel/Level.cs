@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using TheHealthSquadApp.GameCharacters;
-using TheHealthSquadApp.GameEffects;
 using TheHealthSquadApp.GameEnemies;
 using TheHealthSquadApp.GameItems;
 using TheHealthSquadApp.GameTiles;
@@ -269,69 +268,69 @@ namespace TheHealthSquadApp.GameLevel
 
             switch (gameObjectData.Type)
             {
-                case GameObjectType.EXHAUSTED_CELL:
+                case GameObjectType.activator:
                     return new ExhaustedCell(position, 60, 60, gameObjectData.Trigger);
 
-                case GameObjectType.DOOR:
+                case GameObjectType.door:
                     return new Door(position, 60, 60);
 
-                case GameObjectType.EXIT:
+                case GameObjectType.exit:
                     return new Exit(position, 60, 60);
 
-                case GameObjectType.CLIMBWALL:
+                case GameObjectType.climbingwall:
                     return new ClimbWall(position, 60, 60);
 
-                case GameObjectType.SOLIDWALL:
+                case GameObjectType.impassable:
                     return new SolidWall(position, 60, 60);
 
-                case GameObjectType.LADDER:
+                case GameObjectType.ladder:
                     return new Ladder(position, 60, 60);
 
-                case GameObjectType.MATERIAL:
+                case GameObjectType.material:
                     return new Material(position, 60, 60);
 
-                case GameObjectType.ENEMYSTOP:
+                case GameObjectType.enemystop:
                     return new EnemyStop(position, 60, 60);
 
                 // Only text triggers are built. Other trigger types return null and are not added
                 // to the level.
-                case GameObjectType.TRIGGER:
-                    if (gameObjectData.Trigger.Type == TriggerType.TEXT)
+                case GameObjectType.trigger:
+                    if (gameObjectData.Trigger.Type == TriggerType.text)
                         return new TextTrigger(position, 60, 60, gameObjectData.Trigger, gameObjectData.Texture);
                     return null;
 
                 // Larva and wasp both become Green; the last argument picks the variant. Each one
                 // counts toward the enemy total used in the score.
-                case GameObjectType.LARVA:
+                case GameObjectType.bigenemy:
                     enemiesTotalCount++;
                     return new Green(position, 60, 60, 1);
 
-                case GameObjectType.WASP:
+                case GameObjectType.smallenemy:
                     enemiesTotalCount++;
                     return new Green(position, 60, 60, 0);
 
-                case GameObjectType.RED:
+                case GameObjectType.red:
                     Red red = new Red(position, 60, 60);
                     return red;
 
-                case GameObjectType.GLUTO:
+                case GameObjectType.gluto:
                     Gluto gluto = new Gluto(position, 60, 60);
                     return gluto;
 
-                case GameObjectType.TALLY:
+                case GameObjectType.tally:
                     Tally tally = new Tally(position, 60, 60);
                     return tally;
 
-                case GameObjectType.OXYGEN:
+                case GameObjectType.oxygen:
                     return new Oxygen(position, 60, 60);
 
                 // The vitamin and wound totals are only increased here. The level never resets
                 // them, so each LoadLevel call adds to what the previous load left.
-                case GameObjectType.VITAMIN:
+                case GameObjectType.vitamine:
                     vitaminesTotalCount++;
                     return new Vitamin(position, 60, 60);
 
-                case GameObjectType.WOUND:
+                case GameObjectType.injury:
                     woundsTotalCount++;
                     return new Wound(position, 60, 60);
 
@@ -522,14 +521,14 @@ namespace TheHealthSquadApp.GameLevel
             bool allCharactersOnExit = true;
 
             // The level counts as won only when every character's trigger is an Exit. A dead
-            // character adds a pause screen on every frame this loop runs.
+            // character opens the death message, which takes the focus, so the level stops updating.
             foreach (Character character in characters)
             {
                 if (!((character.Trigger != null) && (character.Trigger is Exit)))
                     allCharactersOnExit = false;
 
                 if (!character.Alive)
-                    screenManager.AddScreen(new GamePauseScreen(), PlayerIndex.One);
+                    screenManager.AddScreen(new DeathMessageScreen(), PlayerIndex.One);
             }
 
             if (allCharactersOnExit)

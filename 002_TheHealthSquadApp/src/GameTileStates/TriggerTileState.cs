@@ -1,11 +1,7 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using TheHealthSquadApp.Animations;
-using TheHealthSquadApp.Dialogs;
-using TheHealthSquadApp.GameObjects;
 using TheHealthSquadApp.GameTiles;
 using TheHealthSquadApp.Helpers;
-using TheHealthSquadApp.Story;
 namespace TheHealthSquadApp.GameTileStates {
     /// <summary>
     /// Represents a tile has been trigger
@@ -39,7 +35,7 @@ namespace TheHealthSquadApp.GameTileStates {
 
             // Strictly greater, so the state is removed on the first update past three seconds.
             if (ShowTime > maxShowTime)
-                tile.StateManager.RemoveState(TileStatesEnum.TriggerTileState);
+                tile.StateManager.RemoveState((int)TileStatesEnum.TriggerTileState);
         }
         
     }

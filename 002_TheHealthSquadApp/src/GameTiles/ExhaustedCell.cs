@@ -102,7 +102,7 @@ namespace TheHealthSquadApp.GameTiles
                 {
                     // Door opening is queued through each door's state manager rather than being
                     // set directly.
-                    door.StateManager.AddState((int)DoorStatesEnum.OpenDoorState);
+                    door.StateManager.AddState((int)TileStatesEnum.OpenTileState);
                 }
             }
         }

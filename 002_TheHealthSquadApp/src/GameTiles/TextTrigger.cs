@@ -2,8 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using TheHealthSquadApp.Factories;
-using TheHealthSquadApp.Factories.GameDataFileStructures;
 using TheHealthSquadApp.GameTileStates;
 using TheHealthSquadApp.StateManagement;
 using Data;

@@ -104,6 +104,9 @@ namespace TheHealthSquadApp.ScreenManagement
             font = content.Load<SpriteFont>("menufont");
             music = content.Load<Song>("Sounds/music");
             blankTexture = content.Load<Texture2D>("blank");
+            // The music plays under every screen, over and over.
+            MediaPlayer.IsRepeating = true;
+            MediaPlayer.Play(music);
             // Loads content for screens that were added before initialization.
             foreach (GameScreen screen in screens)
             {
@@ -339,7 +342,7 @@ namespace TheHealthSquadApp.ScreenManagement
             }
 
             // Create a file to store the list of screens.
-            using (IsolatedStorageFileStream stream = storage.CreateFile("ScreenManager\\ScreenList.dat"))
+            using (IsolatedStorageFileStream stream = storage.CreateFile("ScreenManager/ScreenList.dat"))
             using (BinaryWriter writer = new BinaryWriter(stream))
             {
                 // Write out the full name of every screen
@@ -361,7 +364,7 @@ namespace TheHealthSquadApp.ScreenManagement
             {
                 if (screen.IsSerializable)
                 {
-                    string fileName = string.Format("ScreenManager\\Screen{0}.dat", screenNumber);
+                    string fileName = string.Format("ScreenManager/Screen{0}.dat", screenNumber);
                     using (IsolatedStorageFileStream stream = storage.CreateFile(fileName))
                     {
                         screen.Serialize(stream);
@@ -371,6 +374,13 @@ namespace TheHealthSquadApp.ScreenManagement
                     // in the list file, not the screen's position in the stack.
                     screenNumber++;
                 }
+            }
+
+            // The configuration is saved with the screens, outside the folder that DeleteState
+            // empties.
+            using (IsolatedStorageFileStream stream = storage.CreateFile("Configuration.dat"))
+            {
+                Config.Serialize(stream);
             }
         }
 
@@ -387,10 +397,20 @@ namespace TheHealthSquadApp.ScreenManagement
                 {
                     try
                     {
-                        if (storage.FileExists("ScreenManager\\ScreenList.dat"))
+                        // The configuration comes back first, as the restored screens read it.
+                        if (storage.FileExists("Configuration.dat"))
+                        {
+                            using (IsolatedStorageFileStream stream = storage.OpenFile("Configuration.dat",
+                                                                                            FileMode.Open, FileAccess.Read))
+                            {
+                                Config.Deserialize(stream);
+                            }
+                        }
+
+                        if (storage.FileExists("ScreenManager/ScreenList.dat"))
                         {
                             // Read the list of screens.
-                            using (IsolatedStorageFileStream stream = storage.OpenFile("ScreenManager\\ScreenList.dat",
+                            using (IsolatedStorageFileStream stream = storage.OpenFile("ScreenManager/ScreenList.dat",
                                                                                             FileMode.Open, FileAccess.Read))
                             using (BinaryReader reader = new BinaryReader(stream))
                             {
@@ -419,7 +439,7 @@ namespace TheHealthSquadApp.ScreenManagement
                         {
                             // File i is read into screens[i]. This pairing holds when the stack
                             // was empty before restoring.
-                            string fileName = string.Format("ScreenManager\\Screen{0}.dat", i);
+                            string fileName = string.Format("ScreenManager/Screen{0}.dat", i);
 
                             using (IsolatedStorageFileStream stream = storage.OpenFile(fileName,
                                                                             FileMode.Open, FileAccess.Read))
@@ -444,7 +464,7 @@ namespace TheHealthSquadApp.ScreenManagement
         private void DeleteState(IsolatedStorageFile storage)
         {
             // Only files directly inside ScreenManager are listed.
-            string[] files = storage.GetFileNames("ScreenManager\\*");
+            string[] files = storage.GetFileNames("ScreenManager/*");
 
             foreach (string file in files)
             {

@@ -1,10 +1,8 @@
-using M.TileMaps;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using TheHealthSquadApp.Factories;
 using TheHealthSquadApp.Helpers;
 using TheHealthSquadApp.ScreenManagement;
 

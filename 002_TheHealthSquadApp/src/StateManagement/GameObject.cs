@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Audio;
 
 using TheHealthSquadApp.GameAnimation;
-using TheHealthSquadApp.GameBackgrounds;
 using TheHealthSquadApp.GameCharacters;
 using TheHealthSquadApp.GameItems;
 using TheHealthSquadApp.GameEnemies;
