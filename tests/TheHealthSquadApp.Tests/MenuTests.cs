@@ -1,4 +1,3 @@
-using System.IO.IsolatedStorage;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Media;
@@ -67,11 +66,12 @@ namespace TheHealthSquadApp.Tests
             game.Screens.Config.UnlockedLevel = 3;
             game.Screens.SerializeState();
 
-            var restored = new TheHealthSquadApp.ScreenManagement.ScreenManager(game.Game);
-            Assert.True(restored.DeserializeState());
-            Assert.Equal(3, restored.Config.UnlockedLevel);
+            game.Show();
+            game.Screens.Config.UnlockedLevel = 0;
+            Assert.True(game.Screens.DeserializeState());
+            Assert.Equal(3, game.Screens.Config.UnlockedLevel);
             Assert.Equal(new[] { typeof(BackgroundScreen), typeof(MainMenuScreen) },
-                restored.GetScreens().Select(s => s.GetType()));
+                game.Screens.GetScreens().Select(s => s.GetType()));
             game.Screens.Config.UnlockedLevel = 0;
         }
     }

@@ -20,8 +20,8 @@ namespace TheHealthSquadApp.Screens
             base.LoadContent();
             for (int i = 0; i <= ScreenManager.Config.UnlockedLevel; i ++)
             {
-                var menu = new MenuEntry((i + 1).ToString(), i % 5, (i / 5 + 1) * 2, 2, 2,
-                    i % 3, (i / 3 + 1) * 2, 2, 2);
+                var menu = new MenuEntry((i + 1).ToString(), (i % 5) * 2, (i / 5 + 1) * 2, 2, 2,
+                    (i % 3) * 2, (i / 3 + 1) * 2, 2, 2);
                 menu.Selected += LevelSelected;
                 MenuEntries.Add(menu);
             }
