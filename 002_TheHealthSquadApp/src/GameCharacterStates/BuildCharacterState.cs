@@ -71,10 +71,11 @@ namespace TheHealthSquadApp.GameCharacterStates
                     (int)TileStatesEnum.BuildTileState);
                 tally.Materials[0].StateManager.AddState((int)
                     TileStatesEnum.IdleTileState);
+                // A built platform is no longer carried.
+                tally.Materials.RemoveAt(0);
             }
-            // This check runs even when the one above has already fired in the same frame; the
-            // material is then switched to building and also removed from the list.
-            if (totalBuildTime > maxBuildTime)
+            // A build that was not committed in time is abandoned.
+            else if (totalBuildTime > maxBuildTime)
             {
                 // delete current state
                 tally.StateManager.RemoveState((int)Self);

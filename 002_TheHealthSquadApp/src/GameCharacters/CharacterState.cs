@@ -466,8 +466,8 @@ namespace TheHealthSquadApp.GameCharacters
             {
                 Tally tally = this.gameObject as Tally;
                  character.StateManager.AddState((int)CharacterStatesEnum.BuildCharacterState);
-                 // Always uses the first collected material. Nothing shown removes it from the
-                 // list.
+                 // Always uses the first collected material. BuildCharacterState removes it from
+                 // the list once it is built or abandoned.
                  tally.Materials[0].StateManager.RemoveState((int)TileStatesEnum.NullTileState);
                  tally.Materials[0].StateManager.AddState((int)TileStatesEnum.BuildTileState);
 
