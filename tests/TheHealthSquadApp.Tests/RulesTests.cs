@@ -31,8 +31,9 @@ namespace TheHealthSquadApp.Tests
         {
             Rectangle tile = new Rectangle(60, 60, 60, 60);
 
-            Assert.Equal(new Vector2(-60, -4), new Rectangle(60, 4, 60, 60).GetIntersectionDepth(tile));
-            Assert.Equal(new Vector2(10, -60), new Rectangle(110, 60, 60, 60).GetIntersectionDepth(tile));
+            // Level centres push forwards, so a character level with a ladder is not lifted.
+            Assert.Equal(new Vector2(60, -4), new Rectangle(60, 4, 60, 60).GetIntersectionDepth(tile));
+            Assert.Equal(new Vector2(10, 60), new Rectangle(110, 60, 60, 60).GetIntersectionDepth(tile));
             Assert.Equal(Vector2.Zero, new Rectangle(120, 60, 60, 60).GetIntersectionDepth(tile));
         }
 

@@ -19,8 +19,10 @@ namespace TheHealthSquadApp.Helpers
             if (Math.Abs(distance.X) >= minDistance.X || Math.Abs(distance.Y) >= minDistance.Y)
                 return Vector2.Zero;
 
-            float depthX = distance.X > 0 ? minDistance.X - distance.X : -minDistance.X - distance.X;
-            float depthY = distance.Y > 0 ? minDistance.Y - distance.Y : -minDistance.Y - distance.Y;
+            // Level centres count as rectA lying after rectB: a character level with a ladder
+            // tile is not lifted onto it.
+            float depthX = distance.X >= 0 ? minDistance.X - distance.X : -minDistance.X - distance.X;
+            float depthY = distance.Y >= 0 ? minDistance.Y - distance.Y : -minDistance.Y - distance.Y;
             return new Vector2(depthX, depthY);
         }
     }
