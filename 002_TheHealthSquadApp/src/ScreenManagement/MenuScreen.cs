@@ -13,7 +13,7 @@ namespace TheHealthSquadApp.ScreenManagement
     {
         List<MenuEntry> menuEntries = new List<MenuEntry>();
         List<MenuText> menuTexts = new List<MenuText>();
-        string menuTitle;
+        MenuText title;
         Texture2D blankTexture;
 
         protected IList<MenuEntry> MenuEntries
@@ -28,7 +28,7 @@ namespace TheHealthSquadApp.ScreenManagement
 
         public MenuScreen(string menuTitle)
         {
-            this.menuTitle = menuTitle;
+            title = new MenuText(menuTitle, 0, 0, 10, 1, 0, 0, 6, 1);
 
             TransitionOnTime = System.TimeSpan.FromSeconds(0.5);
             TransitionOffTime = System.TimeSpan.FromSeconds(0.5);
@@ -96,7 +96,6 @@ namespace TheHealthSquadApp.ScreenManagement
 
             spriteBatch.Begin();
 
-            MenuText title = new MenuText(menuTitle, 0, 0, 10, 1, 0, 0, 6, 1);
             title.Draw(spriteBatch, font, portrait, Color.Gold * alpha);
 
             foreach (MenuText text in menuTexts)
