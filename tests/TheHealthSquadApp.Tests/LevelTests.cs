@@ -172,6 +172,14 @@ namespace TheHealthSquadApp.Tests
             game.Tap(400, 360);
             game.Step(20);
             Assert.IsType<MainMenuScreen>(game.Top);
+
+            // Winning an earlier level again unlocks nothing more.
+            game.Screens.Config.UnlockedLevel = 3;
+            level = game.LoadLevel(0);
+            level.ActiveCharacter.Position = GameFixture.Find<Exit>(level).Position;
+            Step(level);
+            Assert.IsType<WinMessageScreen>(game.Top);
+            Assert.Equal(3, game.Screens.Config.UnlockedLevel);
             game.Screens.Config.UnlockedLevel = 0;
         }
 

@@ -549,9 +549,9 @@ namespace TheHealthSquadApp.GameLevel
 
                 Score score = new Score(redCollect, vitaminesTotalCount, glutoCollect, enemiesTotalCount, tallyCollect, woundsTotalCount);
 
-                // The unlocked level is moved up by one, capped at MaxLevel. This happens on each
-                // frame that all characters stand on the exit.
-                if(screenManager.Config.UnlockedLevel < screenManager.Config.MaxLevel)
+                // Winning the highest unlocked level unlocks the next one, capped at MaxLevel.
+                if(screenManager.Config.CurrentLevel == screenManager.Config.UnlockedLevel
+                    && screenManager.Config.UnlockedLevel < screenManager.Config.MaxLevel)
                     screenManager.Config.UnlockedLevel += 1;
 
                 screenManager.AddScreen(new WinMessageScreen(score), PlayerIndex.One);
