@@ -194,6 +194,7 @@ namespace TheHealthSquadApp.GameLevel
             this.characters = new List<Character>();
             this.textTriggers = new List<TextTrigger>();
             this.activeCharacter = 0;
+            this.vitaminesTotalCount = this.enemiesTotalCount = this.woundsTotalCount = 0;
             this.background = content.Load<Texture2D>("Backgrounds/" + data.Background);
 
             for (int i = 0; i < worldWidth; i++)
@@ -324,8 +325,7 @@ namespace TheHealthSquadApp.GameLevel
                 case GameObjectType.oxygen:
                     return new Oxygen(position, 60, 60);
 
-                // The vitamin and wound totals are only increased here. The level never resets
-                // them, so each LoadLevel call adds to what the previous load left.
+                // The vitamin and wound totals are counted here; LoadLevel sets them back to zero.
                 case GameObjectType.vitamine:
                     vitaminesTotalCount++;
                     return new Vitamin(position, 60, 60);
