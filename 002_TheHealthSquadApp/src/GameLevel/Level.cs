@@ -562,8 +562,9 @@ namespace TheHealthSquadApp.GameLevel
         {
             SpriteBatch spriteBatch = this.screenManager.SpriteBatch;
 
-            // An empty Deferred batch is begun and ended before the camera batch.
+            // The background fills the screen, behind the camera batch.
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
+            spriteBatch.Draw(background, screenManager.GraphicsDevice.Viewport.Bounds, Color.White);
             spriteBatch.End();
 
             // Immediate mode draws each sprite as it is submitted, in list order. The camera
