@@ -71,9 +71,10 @@ namespace TheHealthSquadApp.GameCharacterStates
                     red.Oxygen.ResetTimeOut();
                     red.Oxygen.StateManager.RemoveState((int)ItemStatesEnum.NullItemState);
                     red.StateManager.RemoveState((int)Self);
-                    // Clearing Oxygen means a fired bubble is launched only once, even though this
-                    // state may keep running.
+                    // Clearing Oxygen and the drag means a fired bubble is launched only once, even
+                    // though this state may keep running.
                     red.Oxygen = null;
+                    startAimTouch = null;
                 }
             }
         }
