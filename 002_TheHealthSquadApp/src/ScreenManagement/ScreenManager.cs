@@ -326,7 +326,7 @@ namespace TheHealthSquadApp.ScreenManagement
         /// </summary>
         public void SerializeState()
         {
-            System.IO.IsolatedStorage.IsolatedStorageFile storage = 
+            using System.IO.IsolatedStorage.IsolatedStorageFile storage = 
                                 System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForApplication();
 
             //clean the enviroment from a previous save
