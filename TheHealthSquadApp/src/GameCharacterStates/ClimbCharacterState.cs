@@ -27,10 +27,10 @@ namespace TheHealthSquadApp.GameCharacterStates
             Character character = gameObject as Character;
 
             Rectangle bounds = character.BoundingRectangle;
-            Rectangle itemBounds = tile.BoundingRectangle;
+            Rectangle tileBounds = tile.BoundingRectangle;
 
             // If the character is colliding with ladder platform
-            if (bounds.Contains(itemBounds.Center))
+            if (bounds.Contains(tileBounds.Center))
             {
                 onLadder = true;
             }

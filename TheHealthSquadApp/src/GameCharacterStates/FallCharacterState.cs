@@ -38,11 +38,11 @@ namespace TheHealthSquadApp.GameCharacterStates
             float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
 
             Rectangle bounds = (gameObject as Character).BoundingRectangle;
-            Rectangle itemBounds = enemy.BoundingRectangle;
+            Rectangle enemyBounds = enemy.BoundingRectangle;
 
             // The hit counts only when the enemy's center lies inside the character, and dead
             // enemies are ignored.
-            if (!bounds.Contains(itemBounds.Center) || (enemy.State as EnemyState).Self == EnemyStatesEnum.DeathEnemyState)
+            if (!bounds.Contains(enemyBounds.Center) || (enemy.State as EnemyState).Self == EnemyStatesEnum.DeathEnemyState)
                 return;
 
 

@@ -11,10 +11,9 @@ namespace TheHealthSquadApp.GameCharacterStates
     class IdleCharacterState : CharacterState
     {
         /// <summary>
-        /// Seconds accumulated since the last idle animation swap; this field shadows the parameter
-        /// name in Idle, hence this.elapsed.
+        /// Seconds accumulated since the last idle animation swap.
         /// </summary>
-        private float elapsed;
+        private float animationTime;
         private float animationDuration;
 
         public IdleCharacterState(Character character)
@@ -22,7 +21,7 @@ namespace TheHealthSquadApp.GameCharacterStates
         {
             StateAnimation = character.IdleAnimation;
             Self = CharacterStatesEnum.IdleCharacterState;
-            elapsed = 0;
+            animationTime = 0;
             // Next(3, 5) has an exclusive upper bound, so the duration is 3 or 4 seconds.
             animationDuration = RandomGenerator.Random.Next(3, 5);
         }
@@ -35,16 +34,16 @@ namespace TheHealthSquadApp.GameCharacterStates
         {
             Character character = gameObject as Character;
 
-            this.elapsed += elapsed;
+            animationTime += elapsed;
 
-            if (this.elapsed > animationDuration)
+            if (animationTime > animationDuration)
             {
                 // Toggles between the normal and special idle animations each period, e.g. normal
                 // for 3 s, special for 4 s, then normal again.
                 StateAnimation = StateAnimation == character.IdleAnimation
                                 ? character.IdleSpecialAnimation
                                 : character.IdleAnimation;
-                this.elapsed = 0;
+                animationTime = 0;
                 animationDuration = RandomGenerator.Random.Next(3, 5);
             }
         }

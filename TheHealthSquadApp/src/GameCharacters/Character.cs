@@ -277,10 +277,10 @@ namespace TheHealthSquadApp.GameCharacters
             if ((int)(this.State as CharacterState).Self != newState)
             {
                 // Reflect on the CharacterStates EnumType.
-                Type states = Type.GetType("TheHealthSquadApp.GameCharacterStates." + ((CharacterStatesEnum)newState).ToString());
+                Type stateType = Type.GetType("TheHealthSquadApp.GameCharacterStates." + ((CharacterStatesEnum)newState).ToString());
 
                 // Save the new state.
-                this.State = (GameObjectState)Activator.CreateInstance(states, this);
+                this.State = (GameObjectState)Activator.CreateInstance(stateType, this);
             }
         }
         

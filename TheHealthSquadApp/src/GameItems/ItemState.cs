@@ -76,18 +76,18 @@ namespace TheHealthSquadApp.GameItems
                 || (tile is ExhaustedCell)
                 || ((tile is Door) && ((tile as Door).State as TileState).Self == TileStatesEnum.IdleTileState) )
             {
-                Vector2 previousPosition1 = Vector2Extensions.Round( item.Velocity * elapsed );
+                Vector2 step = Vector2Extensions.Round( item.Velocity * elapsed );
                 // This is the fraction of the last step needed to undo the overlap on each axis.
                 // An axis with no movement gets 61, so it can lose the comparison but never win
                 // it. Example: velocity (300, 600) and elapsed 0.02 give a step of (6, 12). With
                 // depth (-3, -4), the horizontal time is 0.5 and the vertical time is about 0.33,
                 // so the push is vertical.
-                float timeHorizont1 = previousPosition1.X == 0 ? 61f : -depth.X / previousPosition1.X;
-                float timeVertical1 = previousPosition1.Y == 0 ? 61f : -depth.Y / previousPosition1.Y;
+                float timeHorizontal = step.X == 0 ? 61f : -depth.X / step.X;
+                float timeVertical = step.Y == 0 ? 61f : -depth.Y / step.Y;
 
                 // The push is horizontal only when that axis is reached first and its time is not
                 // negative. Ties and negative times fall through to a vertical push.
-                if (!((timeHorizont1 < timeVertical1) && (timeHorizont1 >= 0)))
+                if (!((timeHorizontal < timeVertical) && (timeHorizontal >= 0)))
                 {
                     item.Position += new Vector2(0.0f, depth.Y);
                     item.Velocity = new Vector2(item.Velocity.X, 0.0f);

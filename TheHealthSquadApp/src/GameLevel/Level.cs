@@ -223,15 +223,13 @@ namespace TheHealthSquadApp.GameLevel
             {
                 if (gameObject is ExhaustedCell)
                 {
-                    foreach (InfPos el in ((ExhaustedCell)gameObject).Trigger.InfPos)
+                    foreach (InfPos doorCell in ((ExhaustedCell)gameObject).Trigger.InfPos)
                     {
-                        List<GameObject> temp = this.worldMap[(int)el.Position.X, (int)el.Position.Y];
-
-                        foreach (GameObject doob in temp)
+                        foreach (GameObject cellObject in this.worldMap[(int)doorCell.Position.X, (int)doorCell.Position.Y])
                         {
-                            if (doob is Door)
+                            if (cellObject is Door)
                             {
-                                ((ExhaustedCell)gameObject).Doors.Add((Door)doob);
+                                ((ExhaustedCell)gameObject).Doors.Add((Door)cellObject);
                             }
                         }
                     }

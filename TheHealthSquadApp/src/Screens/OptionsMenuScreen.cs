@@ -32,24 +32,23 @@ namespace TheHealthSquadApp.Screens
         }
         private void SetMenuEntryText()
         {
-            string difficultyText = "";
+            string controlText = "";
             // Each underscore-separated part of the enum name is added with a leading space. For
             // example, buttons shows as " buttons".
             foreach (string word in ScreenManager.Config.PrefferedControl.ToString().Split('_'))
             {
-                difficultyText += " " + word;
+                controlText += " " + word;
             }
 
-            inputControlMenuEntry.Text = "Preferred control:" + difficultyText;
+            inputControlMenuEntry.Text = "Preferred control:" + controlText;
         }
         void InputControlMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
-            int val = (int)ScreenManager.Config.PrefferedControl + 1;
-            ControlDeviceType ctrldt = (ControlDeviceType)val;
-            ScreenManager.Config.PrefferedControl = ctrldt;
+            ControlDeviceType nextControl = ScreenManager.Config.PrefferedControl + 1;
+            ScreenManager.Config.PrefferedControl = nextControl;
 
             // Any value above zero after the increment is replaced by buttons.
-            if ((int)ctrldt > 0)
+            if ((int)nextControl > 0)
                 ScreenManager.Config.PrefferedControl = ControlDeviceType.buttons;
 
             SetMenuEntryText();
