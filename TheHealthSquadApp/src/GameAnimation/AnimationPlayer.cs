@@ -76,7 +76,7 @@ namespace TheHealthSquadApp.GameAnimation
                     }
                     else
                     {
-                        frameIndex = (int)MathHelper.Min(FrameIndex + 1,
+                        frameIndex = MathHelper.Min(FrameIndex + 1,
                             Animation.FrameCount - 1);
                     }
                 }

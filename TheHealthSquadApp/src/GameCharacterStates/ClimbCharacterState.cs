@@ -22,7 +22,7 @@ namespace TheHealthSquadApp.GameCharacterStates
             onLadder = true;
         }
 
-        protected override void HandleLadderCollision(Microsoft.Xna.Framework.GameTime gameTime, Tile tile)
+        protected override void HandleLadderCollision(GameTime gameTime, Tile tile)
         {
             Character character = gameObject as Character;
 

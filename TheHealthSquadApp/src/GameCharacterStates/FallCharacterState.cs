@@ -35,8 +35,6 @@ namespace TheHealthSquadApp.GameCharacterStates
 
         protected override void HandleEnemyCollision(GameTime gameTime, Enemy enemy)
         {
-            float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
-
             Rectangle bounds = (gameObject as Character).BoundingRectangle;
             Rectangle enemyBounds = enemy.BoundingRectangle;
 
@@ -48,10 +46,10 @@ namespace TheHealthSquadApp.GameCharacterStates
 
             // Only a Gluto can eat, and only enemies of size up to its limit; any other contact
             // while falling kills the character.
-            if ((gameObject as Character) is Gluto && ((gameObject as Character) as Gluto).GetMaxSizeOfEtableEnemy >= enemy.Size)
+            if (gameObject is Gluto && (gameObject as Gluto).GetMaxSizeOfEtableEnemy >= enemy.Size)
             {
                 enemy.StateManager.AddState((int)EnemyStatesEnum.DeathEnemyState);
-                ((gameObject as Character) as Gluto).CollectiblesCounter++;
+                (gameObject as Gluto).CollectiblesCounter++;
             }
             else (gameObject as Character).Alive = false;
 

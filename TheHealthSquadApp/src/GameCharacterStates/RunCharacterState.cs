@@ -31,7 +31,7 @@ namespace TheHealthSquadApp.GameCharacterStates
             Character character = gameObject as Character;
             // The state is left once the character moves at most one pixel per frame, since |v| <=
             // 1/elapsed means |v|*elapsed <= 1. At 30 frames per second the threshold is 30.
-            if (System.Math.Abs(character.Velocity.X) <= 1 / elapsed)
+            if (Math.Abs(character.Velocity.X) <= 1 / elapsed)
                 character.StateManager.RemoveState((int)Self);
         }
 

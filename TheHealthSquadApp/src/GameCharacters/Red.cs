@@ -81,8 +81,6 @@ namespace TheHealthSquadApp.GameCharacters
         /// <param name="item"> The item that we hit</param>
         protected override void HandleItemCollision(GameTime gameTime, Item item)
         {
-            float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
-
             Rectangle bounds = BoundingRectangle;
             Rectangle itemBounds = item.BoundingRectangle;
             

@@ -97,9 +97,6 @@ namespace TheHealthSquadApp.GameCharacters
         /// <param name="tile">Tile we collided with</param>
         protected override void HandleTileCollision(GameTime gameTime, Tile tile)
         {
-            // Calculate elapsed times.
-            float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
-
             //If the center of Tally is in the tile
             if (this.BoundingRectangle.Contains(tile.BoundingRectangle.Center))
             {
@@ -127,9 +124,6 @@ namespace TheHealthSquadApp.GameCharacters
         /// </summary>
         protected override void HandleItemCollision(GameTime gameTime, Item item)
         {
-            // Calculate elapsed times.
-            float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
-
             //If the center of the item is in Tally
             if (this.BoundingRectangle.Contains(item.BoundingRectangle.Center) && ((item.State as ItemState).Self != ItemStatesEnum.NullItemState))
             {

@@ -127,7 +127,7 @@ namespace TheHealthSquadApp.GameItems
         {
             Item item = gameObject as Item;
             // A speed above 30 on either axis in the previous frame pushes the fly state.
-            if (!((System.Math.Abs(item.PreviousVelocity.Y) <= 30) && (System.Math.Abs(item.PreviousVelocity.X) <= 30)))
+            if (!((Math.Abs(item.PreviousVelocity.Y) <= 30) && (Math.Abs(item.PreviousVelocity.X) <= 30)))
             {
                 item.StateManager.AddState((int)ItemStatesEnum.FlyItemState);
             }

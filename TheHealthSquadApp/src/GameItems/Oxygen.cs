@@ -81,8 +81,6 @@ namespace TheHealthSquadApp.GameItems
         /// </param>
         protected override void HandleTileCollision(GameTime gameTime, Tile tile)
         {
-            float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
-
             Rectangle bounds = BoundingRectangle;
             Rectangle tileBounds = tile.BoundingRectangle;
             Vector2 depth = RectangleExtensions.GetIntersectionDepth(bounds, tileBounds);
@@ -102,8 +100,7 @@ namespace TheHealthSquadApp.GameItems
             // 0.04 s per frame reaches -0.02 after 13 frames.
             if (TimeOut > 0)
             {
-                float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
-                TimeOut -= elapsed;
+                TimeOut -= (float)gameTime.ElapsedGameTime.TotalSeconds;
             }
             base.Update(gameTime);
         }

@@ -309,16 +309,13 @@ namespace TheHealthSquadApp.GameLevel
                     return new Green(position, 60, 60, 0);
 
                 case GameObjectType.red:
-                    Red red = new Red(position, 60, 60);
-                    return red;
+                    return new Red(position, 60, 60);
 
                 case GameObjectType.gluto:
-                    Gluto gluto = new Gluto(position, 60, 60);
-                    return gluto;
+                    return new Gluto(position, 60, 60);
 
                 case GameObjectType.tally:
-                    Tally tally = new Tally(position, 60, 60);
-                    return tally;
+                    return new Tally(position, 60, 60);
 
                 case GameObjectType.oxygen:
                     return new Oxygen(position, 60, 60);

@@ -76,9 +76,6 @@ namespace TheHealthSquadApp.GameTiles
         /// <param name="item">Game item.</param>
         protected override void HandleItemCollision(GameTime gameTime, Item item)
         {
-            // Not used below; the collision test depends only on overlap.
-            float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
-
             Rectangle bounds = BoundingRectangle;
             Rectangle itemBounds = item.BoundingRectangle;
 

@@ -326,8 +326,7 @@ namespace TheHealthSquadApp.ScreenManagement
         /// </summary>
         public void SerializeState()
         {
-            using System.IO.IsolatedStorage.IsolatedStorageFile storage = 
-                                System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForApplication();
+            using IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication();
 
             //clean the enviroment from a previous save
             if (storage.DirectoryExists("ScreenManager"))

@@ -24,12 +24,12 @@ namespace TheHealthSquadApp.Screens
 
 
         void PlayGameMenuEntrySelected(object sender,
-            Helpers.PlayerIndexEventArgs e)
+            PlayerIndexEventArgs e)
         {
             ScreenManager.AddScreen(new SelectLevelScreen(), e.PlayerIndex);
         }
         void OptionsMenuEntrySelected(object sender,
-            Helpers.PlayerIndexEventArgs e)
+            PlayerIndexEventArgs e)
         {
             ScreenManager.AddScreen(new OptionsMenuScreen(),
                 e.PlayerIndex);
