@@ -48,11 +48,11 @@ namespace TheHealthSquadApp.GameCharacterStates
             {
                 // Velocity
                 Vector2 velocity = character.Velocity;
-                // Climbing uses half the normal acceleration; the upward speed is capped at 900
-                // and the downward speed at MaxMoveSpeed.
+                // Climbing uses half the normal acceleration; the speed either way is capped at
+                // MaxMoveSpeed.
                 velocity.Y = velocity.Y + character.PlayerInput.Movement.Y * MoveAcceleration * elapsed * 0.5f;
                 velocity.Y = velocity.Y * DragFactor;
-                velocity.Y = MathHelper.Clamp(velocity.Y, -900.0f, MaxMoveSpeed);
+                velocity.Y = MathHelper.Clamp(velocity.Y, -MaxMoveSpeed, MaxMoveSpeed);
 
                 character.Velocity = velocity;
 

@@ -472,8 +472,8 @@ namespace TheHealthSquadApp.GameCharacters
                 Vector2 location = character.PlayerInput.SpecialAbility.Value + character.PlayerInput.GameworldOffset;
                 // Snaps to the 60-pixel grid by rounding down. For example, x = 130 becomes 120,
                 // and x = -10 becomes -60.
-                location.X = (int)Math.Floor(location.X / 60) * 60;
-                location.Y = (int)Math.Floor(location.Y / 60) * 60;
+                location.X = (int)Math.Floor(location.X / Tile.TileSize) * Tile.TileSize;
+                location.Y = (int)Math.Floor(location.Y / Tile.TileSize) * Tile.TileSize;
 
                 tally.Materials[0].Position = location;
             }

@@ -83,7 +83,7 @@ namespace TheHealthSquadApp.GameLevel
             this.textTriggers = new List<TextTrigger>();
             this.activeCharacter = 0;
 
-            SolidWall selectCell = new SolidWall(new Vector2(-1, -1), 60, 60);
+            SolidWall selectCell = new SolidWall(new Vector2(-1, -1), Tile.TileSize, Tile.TileSize);
 
             for (int i = 0; i < this.worldWidth; i++)
             {
@@ -98,7 +98,7 @@ namespace TheHealthSquadApp.GameLevel
                         continue;
                     }
 
-                    SolidWall blockTile = new SolidWall(new Vector2(i * 60, j * 60), 60, 60);
+                    SolidWall blockTile = new SolidWall(new Vector2(i * Tile.TileSize, j * Tile.TileSize), Tile.TileSize, Tile.TileSize);
                     this.AddGameObject(blockTile);
 
                     // The wall at cell (2, 8) is kept here and removed again further down, leaving
@@ -110,73 +110,73 @@ namespace TheHealthSquadApp.GameLevel
                 }
             }
 
-            Door door = new Door(new Vector2(480, 420), 60, 60);
+            Door door = new Door(new Vector2(480, 420), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(door);
 
-            ExhaustedCell exhaustedCell = new ExhaustedCell(new Vector2(120, 300), 60, 60);
+            ExhaustedCell exhaustedCell = new ExhaustedCell(new Vector2(120, 300), Tile.TileSize, Tile.TileSize);
             exhaustedCell.Doors.Add(door);
             this.AddGameObject(exhaustedCell);
 
-            Ladder ladderTile = new Ladder(new Vector2(540, 420), 60, 60);
+            Ladder ladderTile = new Ladder(new Vector2(540, 420), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(ladderTile);
 
-            ladderTile = new Ladder(new Vector2(540, 360), 60, 60);
+            ladderTile = new Ladder(new Vector2(540, 360), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(ladderTile);
 
-            ClimbWall climbWallTile = new ClimbWall(new Vector2(660, 420), 60, 60);
+            ClimbWall climbWallTile = new ClimbWall(new Vector2(660, 420), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(climbWallTile);
 
-            climbWallTile = new ClimbWall(new Vector2(660, 360), 60, 60);
+            climbWallTile = new ClimbWall(new Vector2(660, 360), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(climbWallTile);
 
-            climbWallTile = new ClimbWall(new Vector2(720, 300), 60, 60);
+            climbWallTile = new ClimbWall(new Vector2(720, 300), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(climbWallTile);
 
-            climbWallTile = new ClimbWall(new Vector2(720, 240), 60, 60);
+            climbWallTile = new ClimbWall(new Vector2(720, 240), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(climbWallTile);
 
-            Material material = new Material(new Vector2(720, 420), 60, 60);
+            Material material = new Material(new Vector2(720, 420), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(material);
 
-            material = new Material(new Vector2(780, 420), 60, 60);
+            material = new Material(new Vector2(780, 420), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(material);
 
-            TextTrigger textTrigger = new TextTrigger(new Vector2(780, 420), 60, 60);
+            TextTrigger textTrigger = new TextTrigger(new Vector2(780, 420), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(textTrigger);
 
             this.RemoveGameObject(selectCell);
 
-            ladderTile = new Ladder(new Vector2(120, 480), 60, 60);
+            ladderTile = new Ladder(new Vector2(120, 480), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(ladderTile);
 
-            SolidWall solidWall = new SolidWall(new Vector2(600, 360), 60, 60);
+            SolidWall solidWall = new SolidWall(new Vector2(600, 360), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(solidWall);
 
-            Exit exitTile = new Exit(new Vector2(600, 300), 60, 60);
+            Exit exitTile = new Exit(new Vector2(600, 300), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(exitTile);
 
-            Gluto gluto = new Gluto(new Vector2(240, 120), 60, 60);
+            Gluto gluto = new Gluto(new Vector2(240, 120), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(gluto);
 
-            Red red = new Red(new Vector2(300, 120), 60, 60);
+            Red red = new Red(new Vector2(300, 120), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(red);
 
-            Tally tally = new Tally(new Vector2(180, 120), 60, 60);
+            Tally tally = new Tally(new Vector2(180, 120), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(tally);
 
-            Oxygen oxygen = new Oxygen(new Vector2(360, 420), 60, 60);
+            Oxygen oxygen = new Oxygen(new Vector2(360, 420), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(oxygen);
 
-            Vitamin vitamin = new Vitamin(new Vector2(420, 420), 60, 60);
+            Vitamin vitamin = new Vitamin(new Vector2(420, 420), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(vitamin);
 
-            Wound wound = new Wound(new Vector2(300, 420), 60, 60);
+            Wound wound = new Wound(new Vector2(300, 420), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(wound);
 
-            wound = new Wound(new Vector2(180, 420), 60, 60);
+            wound = new Wound(new Vector2(180, 420), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(wound);
 
-            wound = new Wound(new Vector2(240, 420), 60, 60);
+            wound = new Wound(new Vector2(240, 420), Tile.TileSize, Tile.TileSize);
             this.AddGameObject(wound);
         }
 
@@ -260,74 +260,74 @@ namespace TheHealthSquadApp.GameLevel
         private GameObject LoadGameObjects(GameObjectData gameObjectData)
         {
             // Level data gives positions in cells; one cell is 60 pixels.
-            int i = (int)gameObjectData.Position.X * 60;
-            int j = (int)gameObjectData.Position.Y * 60;
+            int i = (int)gameObjectData.Position.X * Tile.TileSize;
+            int j = (int)gameObjectData.Position.Y * Tile.TileSize;
 
             Vector2 position = new Vector2(i, j);
 
             switch (gameObjectData.Type)
             {
                 case GameObjectType.activator:
-                    return new ExhaustedCell(position, 60, 60, gameObjectData.Trigger);
+                    return new ExhaustedCell(position, Tile.TileSize, Tile.TileSize, gameObjectData.Trigger);
 
                 case GameObjectType.door:
-                    return new Door(position, 60, 60);
+                    return new Door(position, Tile.TileSize, Tile.TileSize);
 
                 case GameObjectType.exit:
-                    return new Exit(position, 60, 60);
+                    return new Exit(position, Tile.TileSize, Tile.TileSize);
 
                 case GameObjectType.climbingwall:
-                    return new ClimbWall(position, 60, 60);
+                    return new ClimbWall(position, Tile.TileSize, Tile.TileSize);
 
                 case GameObjectType.impassable:
-                    return new SolidWall(position, 60, 60);
+                    return new SolidWall(position, Tile.TileSize, Tile.TileSize);
 
                 case GameObjectType.ladder:
-                    return new Ladder(position, 60, 60);
+                    return new Ladder(position, Tile.TileSize, Tile.TileSize);
 
                 case GameObjectType.material:
-                    return new Material(position, 60, 60);
+                    return new Material(position, Tile.TileSize, Tile.TileSize);
 
                 case GameObjectType.enemystop:
-                    return new EnemyStop(position, 60, 60);
+                    return new EnemyStop(position, Tile.TileSize, Tile.TileSize);
 
                 // Only text triggers are built. Other trigger types return null and are not added
                 // to the level.
                 case GameObjectType.trigger:
                     if (gameObjectData.Trigger.Type == TriggerType.text)
-                        return new TextTrigger(position, 60, 60, gameObjectData.Trigger, gameObjectData.Texture);
+                        return new TextTrigger(position, Tile.TileSize, Tile.TileSize, gameObjectData.Trigger, gameObjectData.Texture);
                     return null;
 
                 // Larva and wasp both become Green; the last argument picks the variant. Each one
                 // counts toward the enemy total used in the score.
                 case GameObjectType.bigenemy:
                     enemiesTotalCount++;
-                    return new Green(position, 60, 60, 1);
+                    return new Green(position, Tile.TileSize, Tile.TileSize, 1);
 
                 case GameObjectType.smallenemy:
                     enemiesTotalCount++;
-                    return new Green(position, 60, 60, 0);
+                    return new Green(position, Tile.TileSize, Tile.TileSize, 0);
 
                 case GameObjectType.red:
-                    return new Red(position, 60, 60);
+                    return new Red(position, Tile.TileSize, Tile.TileSize);
 
                 case GameObjectType.gluto:
-                    return new Gluto(position, 60, 60);
+                    return new Gluto(position, Tile.TileSize, Tile.TileSize);
 
                 case GameObjectType.tally:
-                    return new Tally(position, 60, 60);
+                    return new Tally(position, Tile.TileSize, Tile.TileSize);
 
                 case GameObjectType.oxygen:
-                    return new Oxygen(position, 60, 60);
+                    return new Oxygen(position, Tile.TileSize, Tile.TileSize);
 
                 // The vitamin and wound totals are counted here; LoadLevel sets them back to zero.
                 case GameObjectType.vitamine:
                     vitaminesTotalCount++;
-                    return new Vitamin(position, 60, 60);
+                    return new Vitamin(position, Tile.TileSize, Tile.TileSize);
 
                 case GameObjectType.injury:
                     woundsTotalCount++;
-                    return new Wound(position, 60, 60);
+                    return new Wound(position, Tile.TileSize, Tile.TileSize);
 
                 default:
                     Debug.WriteLine("Unknown typetile: " + gameObjectData.Type);
@@ -403,12 +403,12 @@ namespace TheHealthSquadApp.GameLevel
             // leaves out a cell the object only touches at its edge. Example: bounds 60..120 map
             // only to column 1. Bounds reaching outside the map give indices that worldMap cannot
             // hold.
-            int left = (int)Math.Floor((float)bounds.Left / 60);
-            int right = (int)Math.Ceiling((float)bounds.Right / 60) - 1;
-            int top = (int)Math.Floor((float)bounds.Top / 60);
-            int bottom = (int)Math.Ceiling((float)bounds.Bottom / 60) - 1;
+            int left = (int)Math.Floor((float)bounds.Left / Tile.TileSize);
+            int right = (int)Math.Ceiling((float)bounds.Right / Tile.TileSize) - 1;
+            int top = (int)Math.Floor((float)bounds.Top / Tile.TileSize);
+            int bottom = (int)Math.Ceiling((float)bounds.Bottom / Tile.TileSize) - 1;
 
-            if ((float)bounds.Left / 60 - left < 0.5)
+            if ((float)bounds.Left / Tile.TileSize - left < 0.5)
             {
                 for (int x = left; x <= right; ++x)
                     for (int y = top; y <= bottom; ++y)

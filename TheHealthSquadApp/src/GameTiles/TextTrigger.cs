@@ -47,7 +47,7 @@ namespace TheHealthSquadApp.GameTiles
 
             if ((State as TileState).Self == TileStatesEnum.TriggerTileState)
             {
-                alpha = 1f - (State as TriggerTileState).ShowTime / 3;
+                alpha = 1f - (State as TriggerTileState).ShowTime / TriggerTileState.maxShowTime;
             }
 
             UpdateState();
